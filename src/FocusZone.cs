@@ -1,0 +1,114 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Tracks boxes and screws inside the focus area and lets Tab cycle which one moves. contButton is
+/// a 1-based index into TriggerList.
+/// </summary>
+public class FocusZone : MonoBehaviour
+{
+
+    // Start is called before the first frame update
+    int contCollider;
+
+    public List<GameObject> TriggerList = new List<GameObject>();
+
+    int contButton = 1;
+
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        contCollider = TriggerList.Count;
+
+        if (Input.GetKeyUp(KeyCode.Q))
+        {
+            // Releasing Q forgets every target and selects the first one again.
+            TriggerList.Clear();
+            contCollider = TriggerList.Count;
+            contButton = 1;
+
+        }
+        if (Input.GetKeyDown(KeyCode.Tab))
+        {
+
+            contButton = contButton + 1;
+            Debug.Log("tab");
+
+            // Wraps past the last target, e.g. with 3 targets, Tab on 3 goes back to 1.
+            if (contButton > contCollider)
+            {
+                contButton = 1;
+            }
+        }
+
+
+        if (contCollider != 0)
+        {
+
+
+            // Every target is stopped first, so only the selected one is active after MoveBox
+            // below.
+            foreach (GameObject obj in TriggerList)
+            {
+
+                // Find returns null for an inactive object, so a removed screw is skipped.
+                var t = GameObject.Find(obj.name);
+
+                if (t != null)
+                {
+                    // Every listed Box or Tornillo must carry a MoveFZObject component.
+                    obj.GetComponent<MoveFZObject>().StopBox();
+                }
+            }
+
+
+            string NameCollider = TriggerList[contButton - 1].name;
+
+            var b = GameObject.Find(NameCollider);
+
+            Debug.Log(contCollider);
+            Debug.Log(contButton - 1);
+
+
+            if (b != null)
+            {
+                TriggerList[contButton - 1].GetComponent<MoveFZObject>().MoveBox();
+            }
+        }
+
+    }
+
+    void OnTriggerEnter2D(Collider2D col)
+    {
+
+
+        if (col.gameObject.CompareTag("Box") || col.gameObject.CompareTag("Tornillo"))
+        {
+            Debug.Log(col.gameObject.tag);
+
+            // Keeps an object listed only once when it re-enters.
+            if (!TriggerList.Contains(col.gameObject))
+            {
+                TriggerList.Add(col.gameObject);
+            }
+
+        }
+
+    }
+    void OnTriggerExit2d(Collider2D col)
+    {
+        if (col.gameObject.CompareTag("Box") || col.gameObject.CompareTag("Tornillo"))
+        {
+            if (TriggerList.Contains(col.gameObject))
+            {
+                TriggerList.Remove(col.gameObject);
+            }
+
+        }
+    }
+}
