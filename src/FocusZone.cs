@@ -100,7 +100,7 @@ public class FocusZone : MonoBehaviour
         }
 
     }
-    void OnTriggerExit2d(Collider2D col)
+    void OnTriggerExit2D(Collider2D col)
     {
         if (col.gameObject.CompareTag("Box") || col.gameObject.CompareTag("Tornillo"))
         {

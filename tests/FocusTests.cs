@@ -41,6 +41,13 @@ public class FocusTests : Scene
     }
 
     [Fact]
+    public void J9_AnObjectLeavingTheZoneIsDropped()
+    {
+        Engine.Leave(zone, box);
+        Assert.Equal(new[] { screw }, focus.TriggerList);
+    }
+
+    [Fact]
     public void J9_TabWrapsAndReleasingQClearsTheList()
     {
         Engine.Frame(KeyCode.Q, KeyCode.Tab);
