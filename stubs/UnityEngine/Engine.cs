@@ -57,6 +57,7 @@ namespace UnityEngine
         static readonly List<(double due, Action run)> pending = new List<(double, Action)>();
         public static double time { get; private set; }
         public static string scene { get; private set; }
+        public static event Action<string> loaded;
 
         public static void Frame(params KeyCode[] held)
         {
@@ -90,6 +91,7 @@ namespace UnityEngine
             scene = name;
             objects.Clear();
             pending.Clear();
+            loaded?.Invoke(name);
         }
 
         internal static void Later(double delay, Action run) => pending.Add((time + delay, run));
