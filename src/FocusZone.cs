@@ -107,6 +107,13 @@ public class FocusZone : MonoBehaviour
             if (TriggerList.Contains(col.gameObject))
             {
                 TriggerList.Remove(col.gameObject);
+                col.gameObject.GetComponent<MoveFZObject>().StopBox();
+
+                // Keeps the selection within the shorter list, wrapping as Tab does.
+                if (contButton > TriggerList.Count)
+                {
+                    contButton = 1;
+                }
             }
 
         }

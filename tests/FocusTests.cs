@@ -41,10 +41,13 @@ public class FocusTests : Scene
     }
 
     [Fact]
-    public void J9_AnObjectLeavingTheZoneIsDropped()
+    public void J9_AnObjectLeavingTheZoneIsDroppedAndDeselected()
     {
-        Engine.Leave(zone, box);
-        Assert.Equal(new[] { screw }, focus.TriggerList);
+        Engine.Frame(KeyCode.Q, KeyCode.Tab);
+        Engine.Leave(zone, screw);
+        Assert.Equal(new[] { box }, focus.TriggerList);
+        Engine.Frame(KeyCode.Q);
+        Assert.Equal((Yellow, White), (Tint(box), Tint(screw)));
     }
 
     [Fact]
