@@ -23,6 +23,7 @@ public class RatMove : MonoBehaviour
     public Joint2D joint;
 
     bool flagJump = true;
+    bool jumpPressed;
     public bool atached;
 
     public AudioSource cadena;
@@ -49,6 +50,8 @@ public class RatMove : MonoBehaviour
         {
             this.joint.enabled = false;
             atached = false;
+            maxSpeed = 3f;
+            anim.SetBool("atached", false);
             flagJump = true;
             anim.SetBool("on_floor_jump", true);
         }
@@ -63,8 +66,8 @@ public class RatMove : MonoBehaviour
             atached = true;
 
             cadena.Play();
-            // Swinging raises the speed cap from 3 to 7, and pressing Space to let go brings it
-            // back to 3.
+            // Swinging raises the speed cap from 3 to 7, and letting go (Space or landing) brings
+            // it back to 3.
             maxSpeed = 7f;
         }
         if (col.gameObject.CompareTag("rope2"))
@@ -172,6 +175,12 @@ public class RatMove : MonoBehaviour
         {
             GetComponent<SpriteRenderer>().flipX = false;
         }
+
+        // A press is read here, as FixedUpdate misses it on a frame with no physics step.
+        if (Input.GetKeyDown(KeyCode.Space))
+        {
+            jumpPressed = true;
+        }
     }
 
     void FixedUpdate()
@@ -197,7 +206,11 @@ public class RatMove : MonoBehaviour
         {   
             ModoConcentradoOn();
             anim.SetBool("focus", true);
-            OndasTelekinesis.Play();
+            // Play restarts the clip, so it is only started when not already playing.
+            if (!OndasTelekinesis.isPlaying)
+            {
+                OndasTelekinesis.Play();
+            }
 
         }
         else
@@ -208,6 +221,8 @@ public class RatMove : MonoBehaviour
             OndasTelekinesis.Stop();
         }
 
+        // A press counts for the next physics step only.
+        jumpPressed = false;
     }
 
     void MovimientoRat()
@@ -239,7 +254,7 @@ public class RatMove : MonoBehaviour
         }
 
 
-        if (Input.GetKeyDown(KeyCode.Space) && flagJump == true)
+        if (jumpPressed && flagJump == true)
         {
             rb2d.AddForce(Vector2.up * jumpPower);
             if (rb2d.velocity.y > maxJump)

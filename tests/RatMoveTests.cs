@@ -54,7 +54,8 @@ public class RatMoveTests : Scene
     {
         Engine.Touch(player, floor);
         Assert.True(anim.GetBool("on_floor_jump"));
-        Engine.Frame(KeyCode.Space);
+        Engine.Frame(0, KeyCode.Space); // a short frame, with no physics step
+        Engine.Frame();
         Assert.Equal(300 * 0.02f, body.velocity.y, 4);
         Assert.True(anim.GetBool("jump"));
     }
@@ -64,11 +65,12 @@ public class RatMoveTests : Scene
     {
         Engine.Leave(player, floor);
         Engine.Frame(KeyCode.Space);
+        Engine.Frame();
         Assert.Equal(0, body.velocity.y);
         Assert.False(anim.GetBool("on_floor_jump"));
         Engine.Touch(player, floor);
-        Engine.Frame();
         Engine.Frame(KeyCode.Space);
+        Engine.Frame();
         Assert.Equal(6, body.velocity.y, 4);
     }
 
@@ -93,7 +95,8 @@ public class RatMoveTests : Scene
         Assert.Equal(3, rat.maxSpeed);
         Engine.Touch(player, Make("Rope", "rope"));
         Engine.Touch(player, floor);
-        Assert.False(rat.joint.enabled || rat.atached);
+        Assert.False(rat.joint.enabled || rat.atached || anim.GetBool("atached"));
+        Assert.Equal(3, rat.maxSpeed);
     }
 
     [Fact]

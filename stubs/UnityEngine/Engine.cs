@@ -59,22 +59,28 @@ namespace UnityEngine
         public static string scene { get; private set; }
         public static event Action<string> loaded;
 
-        public static void Frame(params KeyCode[] held)
+        public static void Frame(params KeyCode[] held) => Frame(1, held);
+
+        /// <summary>A frame holding this many physics steps of 0.02 s: Unity runs none on a short frame.</summary>
+        public static void Frame(int steps, params KeyCode[] held)
         {
             Input.last = Input.held;
             Input.held = new HashSet<KeyCode>(held);
             Each(null);
-            Each("FixedUpdate");
-            foreach (var body in objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<Rigidbody2D>()).ToList())
+            for (var i = 0; i < steps; i++)
             {
-                if (body.bodyType == RigidbodyType2D.Dynamic)
-                    body.velocity = new Vector2(body.velocity.x + body.force.x * step, body.velocity.y + body.force.y * step);
-                body.force = new Vector2();
-                var p = body.transform.position;
-                body.transform.position = new Vector3(p.x + body.velocity.x * step, p.y + body.velocity.y * step, p.z);
+                Each("FixedUpdate");
+                foreach (var body in objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<Rigidbody2D>()).ToList())
+                {
+                    if (body.bodyType == RigidbodyType2D.Dynamic)
+                        body.velocity = new Vector2(body.velocity.x + body.force.x * step, body.velocity.y + body.force.y * step);
+                    body.force = new Vector2();
+                    var p = body.transform.position;
+                    body.transform.position = new Vector3(p.x + body.velocity.x * step, p.y + body.velocity.y * step, p.z);
+                }
             }
             Each("Update");
-            time += step;
+            time += step * steps;
             for (var i = pending.FindIndex(Due); i >= 0; i = pending.FindIndex(Due))
             {
                 var run = pending[i].run;
