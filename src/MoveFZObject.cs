@@ -13,7 +13,6 @@ public class MoveFZObject : MonoBehaviour
 
     private Rigidbody2D box2d;
     private SpriteRenderer m_SpriteRender;
-    private Color m_NewColor;
 
    public AudioSource OndasTelekinesis;
    public AudioSource arrastre;
@@ -43,8 +42,7 @@ public class MoveFZObject : MonoBehaviour
 
         if (Active)
         {
-            m_NewColor = new Color(0.79f, 0.81f, 0.34f, 1f);//Amarillo
-            m_SpriteRender.color = m_NewColor;
+            m_SpriteRender.color = new Color(0.79f, 0.81f, 0.34f, 1f);//Amarillo
 
             if (box2d.CompareTag("Box"))
             {
@@ -65,16 +63,14 @@ public class MoveFZObject : MonoBehaviour
                 {
                     // The tint is cleared before deactivating, so the screw is white when
                     // DeathZone shows it again.
-                    m_NewColor = new Color(1f, 1f, 1f, 1f);
-                    m_SpriteRender.color = m_NewColor;
+                    m_SpriteRender.color = new Color(1f, 1f, 1f, 1f);
                     gameObject.SetActive(false);
                 }
             }
         }
         else
         {
-            m_NewColor = new Color(1f, 1f, 1f, 1f);
-            m_SpriteRender.color = m_NewColor;
+            m_SpriteRender.color = new Color(1f, 1f, 1f, 1f);
         }
     }
 
