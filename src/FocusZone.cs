@@ -57,9 +57,9 @@ public class FocusZone : MonoBehaviour
             {
 
                 // Find returns null for an inactive object, so a removed screw is skipped.
-                var t = GameObject.Find(obj.name);
+                var found = GameObject.Find(obj.name);
 
-                if (t != null)
+                if (found != null)
                 {
                     // Every listed Box or Tornillo must carry a MoveFZObject component.
                     obj.GetComponent<MoveFZObject>().StopBox();
@@ -67,15 +67,13 @@ public class FocusZone : MonoBehaviour
             }
 
 
-            string NameCollider = TriggerList[contButton - 1].name;
-
-            var b = GameObject.Find(NameCollider);
+            var selected = GameObject.Find(TriggerList[contButton - 1].name);
 
             Debug.Log(contCollider);
             Debug.Log(contButton - 1);
 
 
-            if (b != null)
+            if (selected != null)
             {
                 TriggerList[contButton - 1].GetComponent<MoveFZObject>().MoveBox();
             }
