@@ -30,7 +30,7 @@ public class FocusTests : Scene
     Color Tint(GameObject obj) => obj.GetComponent<SpriteRenderer>().color;
 
     [Fact]
-    public void J9_EnteringObjectsAreListedOnceAndTabSelectsTheNext()
+    public void EnteringObjectsAreListedOnceAndTabSelectsTheNext()
     {
         Engine.Touch(zone, box);
         Assert.Equal(new[] { box, screw }, focus.TriggerList);
@@ -41,7 +41,7 @@ public class FocusTests : Scene
     }
 
     [Fact]
-    public void J9_AnObjectLeavingTheZoneIsDroppedAndDeselected()
+    public void AnObjectLeavingTheZoneIsDroppedAndDeselected()
     {
         Engine.Frame(KeyCode.Q, KeyCode.Tab);
         Engine.Leave(zone, screw);
@@ -51,7 +51,7 @@ public class FocusTests : Scene
     }
 
     [Fact]
-    public void J9_TabWrapsAndReleasingQClearsTheList()
+    public void TabWrapsAndReleasingQClearsTheList()
     {
         Engine.Frame(KeyCode.Q, KeyCode.Tab);
         Engine.Frame(KeyCode.Q);
@@ -68,7 +68,7 @@ public class FocusTests : Scene
     }
 
     [Fact]
-    public void J9_ARemovedScrewIsSkipped()
+    public void ARemovedScrewIsSkipped()
     {
         Engine.Frame(KeyCode.Q, KeyCode.Tab);
         Engine.Frame(KeyCode.Q, KeyCode.T);
@@ -79,7 +79,7 @@ public class FocusTests : Scene
     }
 
     [Fact]
-    public void J10_EPushesTheSelectedBoxLeftAndRRight()
+    public void EPushesTheSelectedBoxLeftAndRRight()
     {
         var body = box.GetComponent<Rigidbody2D>();
         Frames(2, KeyCode.Q, KeyCode.E);
@@ -91,7 +91,7 @@ public class FocusTests : Scene
     }
 
     [Fact]
-    public void J10_TRemovesTheSelectedScrewAndNotABox()
+    public void TRemovesTheSelectedScrewAndNotABox()
     {
         Engine.Frame(KeyCode.Q, KeyCode.T);
         Assert.True(box.activeSelf);

@@ -26,7 +26,7 @@ public class LevelTests : Scene
     }
 
     [Fact]
-    public void J11_ThePlayerFallingInTheWaterRespawns2SecondsLater()
+    public void ThePlayerFallingInTheWaterRespawns2SecondsLater()
     {
         var water = Water();
         Assert.False(water.GameOverScreen.activeSelf);
@@ -42,7 +42,7 @@ public class LevelTests : Scene
     }
 
     [Fact]
-    public void J11_J12_ANonPlayerEnteringDoesNothing()
+    public void ANonPlayerEnteringDoesNothing()
     {
         var water = Water();
         var spikes = Make("Spikes").AddComponent<Dead>().gameObject;
@@ -57,7 +57,7 @@ public class LevelTests : Scene
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
-    public void J12_TouchingTheHazardReloadsLevel1_1(bool trigger)
+    public void TouchingTheHazardReloadsLevel1_1(bool trigger)
     {
         var spikes = Make("Spikes", trigger: trigger);
         spikes.AddComponent<Dead>();
@@ -67,7 +67,7 @@ public class LevelTests : Scene
     }
 
     [Fact]
-    public void J13_TheExitLoadsLevel1_1()
+    public void TheExitLoadsLevel1_1()
     {
         var exit = Make("Exit", trigger: true).AddComponent<MoveLevel1_1>();
         exit.player = player;
@@ -78,7 +78,7 @@ public class LevelTests : Scene
     }
 
     [Fact]
-    public void J14_TheGoalLoadsTheComic3SecondsLaterNotBefore()
+    public void TheGoalLoadsTheComic3SecondsLaterNotBefore()
     {
         var anim = player.AddComponent<Animator>();
         var goal = Make("Goal", trigger: true).AddComponent<Win>();

@@ -18,7 +18,7 @@ public class MenuTests : Scene
         Assert.Equal((controls, back, start, credit, control), (this.controls.activeSelf, this.back.activeSelf, this.start.activeSelf, this.credit.activeSelf, this.control.activeSelf));
 
     [Fact]
-    public void J1_MenuShowsControlsGoesBackAndLoadsScenes()
+    public void MenuShowsControlsGoesBackAndLoadsScenes()
     {
         Shown(true, false, true, true, true);
         menu.SendMessage("ShowControls");
@@ -32,7 +32,7 @@ public class MenuTests : Scene
     }
 
     [Fact]
-    public void J1_BackLeavesControlsAndControlButtonWhereBackMenuRestoresThem()
+    public void BackLeavesControlsAndControlButtonWhereBackMenuRestoresThem()
     {
         menu.SendMessage("ShowControls");
         menu.SendMessage("Back");
@@ -42,7 +42,7 @@ public class MenuTests : Scene
     }
 
     [Fact]
-    public void J2_ComicLoadsLevel1After17SecondsNotBefore()
+    public void ComicLoadsLevel1After17SecondsNotBefore()
     {
         new GameObject("Comic").AddComponent<Comic>();
         Frames(849);
@@ -52,7 +52,7 @@ public class MenuTests : Scene
     }
 
     [Fact]
-    public void J3_LeavingTheStateLoadsLevel1()
+    public void LeavingTheStateLoadsLevel1()
     {
         var animator = new GameObject("Comic").AddComponent<Animator>();
         Assert.Equal("Victoria", Output(() => new NextLevel().OnStateExit(animator, default, 0)).Trim());
@@ -60,7 +60,7 @@ public class MenuTests : Scene
     }
 
     [Fact]
-    public void J15_KeysSetTheRatsAnimatorParameters()
+    public void KeysSetTheRatsAnimatorParameters()
     {
         var rat = new GameObject("Rat");
         var anim = rat.AddComponent<Animator>();

@@ -26,7 +26,7 @@ public class RatMoveTests : Scene
     bool FlipX => player.GetComponent<SpriteRenderer>().flipX;
 
     [Fact]
-    public void J4_AxisPushesTheRatAndSetsFacing()
+    public void AxisPushesTheRatAndSetsFacing()
     {
         Engine.Frame(KeyCode.RightArrow);
         Assert.Equal(30 * 0.02f, body.velocity.x, 4);
@@ -37,7 +37,7 @@ public class RatMoveTests : Scene
     }
 
     [Fact]
-    public void J4_SpeedIsCappedAtThreeAndStopsAtRest()
+    public void SpeedIsCappedAtThreeAndStopsAtRest()
     {
         Frames(100, KeyCode.RightArrow);
         Assert.InRange(body.velocity.x, 3f, 3.61f);
@@ -50,7 +50,7 @@ public class RatMoveTests : Scene
     }
 
     [Fact]
-    public void J5_SpaceJumpsFromTheFloor()
+    public void SpaceJumpsFromTheFloor()
     {
         Engine.Touch(player, floor);
         Assert.True(anim.GetBool("on_floor_jump"));
@@ -61,7 +61,7 @@ public class RatMoveTests : Scene
     }
 
     [Fact]
-    public void J5_NoJumpAfterLeavingTheFloorUntilLanding()
+    public void NoJumpAfterLeavingTheFloorUntilLanding()
     {
         Engine.Leave(player, floor);
         Engine.Frame(KeyCode.Space);
@@ -75,7 +75,7 @@ public class RatMoveTests : Scene
     }
 
     [Fact]
-    public void J6_RopeContactAttaches()
+    public void RopeContactAttaches()
     {
         Engine.Touch(player, Make("Rope", "rope"));
         Assert.True(rat.joint.enabled);
@@ -84,7 +84,7 @@ public class RatMoveTests : Scene
     }
 
     [Fact]
-    public void J6_NumberedRopeSwitchesTheBodyPlainRopeKeepsItSpaceAndFloorLetGo()
+    public void NumberedRopeSwitchesTheBodyPlainRopeKeepsItSpaceAndFloorLetGo()
     {
         Engine.Touch(player, Make("Rope2", "rope2"));
         Assert.Same(rat.cuerda2, rat.joint.connectedBody);
@@ -100,14 +100,14 @@ public class RatMoveTests : Scene
     }
 
     [Fact]
-    public void J7_Rope7LoadsCredits()
+    public void Rope7LoadsCredits()
     {
         Engine.Touch(player, Make("Rope7", "rope7", trigger: true));
         Assert.Equal("Credits", Engine.scene);
     }
 
     [Fact]
-    public void J8_HoldingQFocusesAndReleaseEndsIt()
+    public void HoldingQFocusesAndReleaseEndsIt()
     {
         Frames(15, KeyCode.Q);
         Assert.True(zone.activeSelf && anim.GetBool("focus") && rat.OndasTelekinesis.isPlaying);
@@ -120,7 +120,7 @@ public class RatMoveTests : Scene
     }
 
     [Fact]
-    public void J8_JumpingIsBlockedWhileFocusingAndTheZoneStaysFor02Seconds()
+    public void JumpingIsBlockedWhileFocusingAndTheZoneStaysFor02Seconds()
     {
         Frames(15, KeyCode.Q);
         Frames(1, KeyCode.Q, KeyCode.Space);
